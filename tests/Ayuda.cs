@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using NORDEREN.Perseo2.libperseo;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Shared by the tests: fresh folders, the adapter stand-in's sent.txt, and PerseoCmd run as
+    /// its own process with its own configuration folder.
+    /// </summary>
+    static class Ayuda
+    {
+        public static readonly string OUT = AppDomain.CurrentDomain.BaseDirectory;
+
+        public static string NewFolder()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "perseo-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>Plugs the stand-in in this process on a fresh folder.</summary>
+        public static string PlugIn(string version = null)
+        {
+            var folder = NewFolder();
+            if (version != null)
+                File.WriteAllText(Path.Combine(folder, "version"), version);
+            Environment.SetEnvironmentVariable("BJ254_STANDIN", folder);
+            return folder;
+        }
+
+        public static List<string> Sent(string standin, bool clear = true)
+        {
+            var file = Path.Combine(standin, "sent.txt");
+            var lines = File.Exists(file) ? File.ReadAllLines(file).ToList() : new List<string>();
+            if (clear && File.Exists(file))
+                File.Delete(file);
+            return lines;
+        }
+
+        public static Accion IrAccion(int code, int duration, List<int> par, List<int> impar = null, bool is56kHz = false)
+        {
+            return new Accion("ir", code, duration, new IR(par, impar, is56kHz));
+        }
+
+        public static Celda CeldaCon(params Accion[] acciones)
+        {
+            return new Celda { Name = "c", Acciones = acciones.ToList() };
+        }
+
+        /// <summary>The user file that a process started with this configuration folder reads.</summary>
+        public static string UserFile(string config)
+        {
+            var dir = Path.Combine(config, "NORDEREN Adaptaciones", "NORDEREN Control", "User");
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, "perseo.usuario");
+        }
+
+        public static string SaveUser(string config, params Celda[] celdas)
+        {
+            var user = new Usuario(new List<Escena> { new Escena("s", celdas.Length, 1, celdas.ToList()) });
+            user.Save(UserFile(config));
+            return config;
+        }
+
+        public static string PerseoCmd(string config, string standin, params string[] args)
+        {
+            return Run(Path.Combine(OUT, "PerseoCmd.exe"), OUT, config, standin, args);
+        }
+
+        public static string Run(string exe, string workdir, string config, string standin, params string[] args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
+            {
+                WorkingDirectory = workdir,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            info.EnvironmentVariables["XDG_CONFIG_HOME"] = config;
+            info.EnvironmentVariables["HOME"] = config;
+            info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
+            info.EnvironmentVariables.Remove("BJ254_STANDIN");
+            if (standin != null)
+                info.EnvironmentVariables["BJ254_STANDIN"] = standin;
+            using (var p = Process.Start(info))
+            {
+                var output = p.StandardOutput.ReadToEndAsync();
+                var error = p.StandardError.ReadToEndAsync();
+                Assert.True(p.WaitForExit(60000), "the program did not end");
+                return output.Result + error.Result;
+            }
+        }
+    }
+}
