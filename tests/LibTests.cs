@@ -93,7 +93,8 @@ namespace Tests
             Assert.Equal(new List<int> { 2, 7, 0, 1254 }, Record(bj254.IrRec56kHzAsync));
             Assert.Equal("00 39|05", Sent());
 
-            Assert.Empty(Record(bj254.IrRecAsync, bj254.IrRecCancelAsync));
+            // Cancelled while the samples still stream in (a whole recording takes a quarter of a second).
+            Assert.Empty(Record(bj254.IrRecAsync, () => { Thread.Sleep(50); bj254.IrRecCancelAsync(); }));
             Assert.Equal("00 01|05", Sent());
             Assert.False(bj254.IsRecording);
         }

@@ -207,7 +207,7 @@ namespace QuariTo
                        pattern = System.IO.Path.Combine(pattern, "bed.bjc");
                        break;
                     }
-                case TipoElemento.Curtain:
+                case TipoElemento.Cortina:
                     {
                         pattern = System.IO.Path.Combine(pattern, "cortina.bjc");
                         break;
@@ -217,17 +217,17 @@ namespace QuariTo
                         pattern = System.IO.Path.Combine(pattern, "door.bjc");
                         break;
                     }
-                case TipoElemento.Light:
+                case TipoElemento.LightSwitch:
                     {
                         pattern = System.IO.Path.Combine(pattern, "luz.bjc");
                         break;
                     }
-                case TipoElemento.TVBasic:
+                case TipoElemento.SimpleTeleviion:
                     {
                         pattern = System.IO.Path.Combine(pattern, "tv_simple.bjc");
                         break;
                     }
-                case TipoElemento.TV:
+                case TipoElemento.Television:
                     {
                         pattern = System.IO.Path.Combine(pattern, "tv_full.bjc");
                         break;
@@ -247,13 +247,12 @@ namespace QuariTo
                         pattern = System.IO.Path.Combine(pattern, "setTopBox.bjc");
                         break;
                     }
-                case TipoElemento.Phone:
+                case TipoElemento.Telephone:
                     {
                         pattern = System.IO.Path.Combine(pattern, "telephone.bjc");
                         break;
                     }
-                case TipoElemento.AudioReceiver:
-                case TipoElemento.Other:
+                case TipoElemento.AudioSystem:
                 default:
                     {
                         Escena other = new Escena();
@@ -296,10 +295,10 @@ namespace QuariTo
             switch (elem.tipo)
             {
                 case TipoElemento.SetTopBox:
-                case TipoElemento.TV:
+                case TipoElemento.Television:
                     {
                         // The layout filled here is chosen by the dialog's Tipo, not by elem.tipo.
-                        if (Tipo == TipoElemento.TV)
+                        if (Tipo == TipoElemento.Television)
                         {
                             typeText = Resources.typeTV;
                             scene.Celdas[39].Acciones = elem.getBoton("Teletext").Acciones;
@@ -376,7 +375,7 @@ namespace QuariTo
                         scene.Celdas[7].Acciones = elem.getBoton("KneesDown").Acciones;
                         break;
                     }
-                case TipoElemento.TVBasic:
+                case TipoElemento.SimpleTeleviion:
                     {
                         typeText = Resources.typeBasicTV;
                         scene.Celdas[0].Acciones = elem.getBoton("Power").Acciones;
@@ -396,7 +395,7 @@ namespace QuariTo
                         scene.Celdas[7].Acciones = elem.getBoton("ChannelDown").Acciones;
                         break;
                     }
-                case TipoElemento.Phone:
+                case TipoElemento.Telephone:
                     {
                         typeText = Resources.typePhone;
                         scene.Celdas[0].Acciones = elem.getBoton("StartCall").Acciones;

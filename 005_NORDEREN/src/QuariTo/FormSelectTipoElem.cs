@@ -2,7 +2,7 @@ using perseoIR.src;
 using System;
 using System.Windows.Forms;
 using NORDEREN.Perseo2.libperseo;
-using ZalvaVio;
+using QuariTo;
 using NORDEREN.Perseo2.PerseoGui;
 
 namespace QuariTo
@@ -26,38 +26,38 @@ namespace QuariTo
 
         private void btnElem_Click(object sender, EventArgs e)
         {
-            // Stays ALARMA if the sender matches none of the category buttons.
-            TipoElemento tipo = TipoElemento.ALARMA;
+            // Stays Alarm if the sender matches none of the category buttons.
+            TipoElemento tipo = TipoElemento.Alarm;
 
             this.Cursor = Cursors.WaitCursor;
 
             if (sender.Equals(this.btnAlarma))
             {
-                tipo = TipoElemento.ALARMA;
+                tipo = TipoElemento.Alarm;
             }
             else if (sender.Equals(this.btnCama))
             {
-                tipo = TipoElemento.CAMA;
+                tipo = TipoElemento.Bed;
             }
             else if (sender.Equals(this.btnDecodificador))
             {
-                tipo = TipoElemento.DECODIFICADOR;
+                tipo = TipoElemento.SetTopBox;
             }
             else if (sender.Equals(this.btnReceptor))
             {
-                tipo = TipoElemento.RECEPTOR;
+                tipo = TipoElemento.Socket;
             }
             else if (sender.Equals(this.btnTelefono))
             {
-                tipo = TipoElemento.TELEFONO;
+                tipo = TipoElemento.Telephone;
             }
             else if (sender.Equals(this.btnTelevisor))
             {
-                tipo = TipoElemento.TELEVISOR;
+                tipo = TipoElemento.Television;
             }
             else if (sender.Equals(this.btnTVSencilla))
             {
-                tipo = TipoElemento.TVSENCILLA;
+                tipo = TipoElemento.SimpleTeleviion;
             }
 
             FormElementosDBIR frm = new FormElementosDBIR(tipo);

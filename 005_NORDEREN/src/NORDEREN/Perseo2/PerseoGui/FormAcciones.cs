@@ -1,5 +1,5 @@
 using NORDEREN.Perseo2.libperseo;
-using ZalvaVio;
+using QuariTo;
 using System;
 using System.Collections.Generic;
 using System.Data;
