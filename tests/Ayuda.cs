@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using NORDEREN.Perseo2.libperseo;
 using Xunit;
 
@@ -96,6 +98,58 @@ namespace Tests
                 Assert.True(p.WaitForExit(60000), "the program did not end");
                 return output.Result + error.Result;
             }
+        }
+    
+        /// <summary>
+        /// Runs open, which shows modal dialogs, and hands each dialog to answer once it is up.
+        /// </summary>
+        public static void Answer(Action open, Action<Form> answer)
+        {
+            var seen = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
+                        answer(form);
+                };
+                timer.Start();
+                open();
+            }
+        }
+
+        /// <summary>The texts a message box shows, and closes it.</summary>
+        public static string CloseMessageBox(Form box)
+        {
+            var texts = box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box));
+            box.Close();
+            return string.Join("\n", texts);
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (var child in All(c))
+                    yield return child;
+            }
+        }
+
+        /// <summary>Types a file name into a file dialog and confirms it.</summary>
+        public static void ChooseFile(Form dialog, string file)
+        {
+            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open" || b.Text == "&Save" || b.Text == "&Open").PerformClick();
+        }
+
+        public static void Invoke(object target, string method, params object[] args)
+        {
+            var type = target.GetType();
+            while (type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
+                type = type.BaseType;
+            type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
     }
 }

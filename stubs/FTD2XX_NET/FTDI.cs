@@ -141,7 +141,9 @@ namespace FTD2XX_NET
 
         private byte NextSample()
         {
-            return irPosition < irSamples.Length ? irSamples[irPosition++] : (byte)0;
+            var sample = irPosition < irSamples.Length ? irSamples[irPosition] : (byte)0;
+            irPosition++;
+            return sample;
         }
 
         // One write is one command: a lone byte, or 00 and a command byte with its arguments. The
