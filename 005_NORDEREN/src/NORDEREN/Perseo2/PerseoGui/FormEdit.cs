@@ -1049,6 +1049,26 @@ namespace NORDEREN.Perseo2.PerseoGui
 
 		private void buttonDB_Click(object sender, EventArgs e)
 		{
+			FormSelectTipoElem formSelectTipoElem = new FormSelectTipoElem();
+			if (formSelectTipoElem.ShowDialog() == DialogResult.OK)
+			{
+				// The cell takes the catalogue button's name, look and actions, and keeps its own
+				// span.
+				int index = selectedButtons[0];
+				Celda celda = perseo.User.Escenas[tabControl.SelectedIndex].Celdas[index];
+				Celda boton = formSelectTipoElem.selectedBoton;
+				celda.Name = boton.Name;
+				celda.IdIcono = boton.IdIcono;
+				celda.ColorIcono = boton.ColorIcono;
+				celda.ColorFondo = boton.ColorFondo;
+				celda.PathImagen = boton.PathImagen;
+				celda.Flat = boton.Flat;
+				celda.Formato = boton.Formato;
+				celda.Acciones = boton.Acciones;
+				((PerseoButtonEdit)((TableLayoutPanel)tabControl.SelectedTab.Controls[0]).Controls[index]).Celda = celda;
+				updatePanelBoton();
+				buttonAplicar.Enabled = true;
+			}
 		}
 
 		private void buttonAddDevice_Click(object sender, EventArgs e)

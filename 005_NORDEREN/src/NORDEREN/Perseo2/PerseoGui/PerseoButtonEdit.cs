@@ -82,7 +82,9 @@ namespace NORDEREN.Perseo2.PerseoGui {
     /// adds a thick frame.
     /// </summary>
     protected override void OnPaint(PaintEventArgs e) {
-      using (Graphics g = e.Graphics) {
+      // The Graphics belongs to the paint event: a transparent inner button paints through it too.
+      Graphics g = e.Graphics;
+      {
         // celda must be set before the first paint.
         if (!celda.Visible) {
           Pen pen = new Pen(Color.Black, 1) {
