@@ -110,21 +110,25 @@ namespace Tests
             {
                 timer.Tick += (s, e) =>
                 {
+                    // Answered after the tick, so that a dialog opened by the answer is seen too.
                     foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
-                        answer(form);
+                        form.BeginInvoke((Action)(() => answer(form)));
                 };
                 timer.Start();
                 open();
             }
         }
 
-        /// <summary>The texts a message box shows, and closes it.</summary>
-        public static string CloseMessageBox(Form box)
+        /// <summary>The texts a message box shows; it is closed, or answered with the button given.</summary>
+        public static string CloseMessageBox(Form box, string button = null)
         {
-            var texts = box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box));
-            box.Close();
-            return string.Join("\n", texts);
+            var texts = string.Join("\n", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
+            if (button == null)
+                box.Close();
+            else
+                All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            return texts;
         }
 
         public static IEnumerable<Control> All(Control parent)

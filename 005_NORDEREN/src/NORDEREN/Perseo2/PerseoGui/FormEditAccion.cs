@@ -42,6 +42,8 @@ namespace NORDEREN.Perseo2.PerseoGui
 
             // Designer no admite eventos asíncronos
             libbj254.Bj254.Instance.IrRecCompleted += new libbj254.Bj254.IrRecCompletedEventHandler(bj254_IrRecCompleted);
+            // A closed editor no longer takes the recordings of the next one.
+            FormClosed += (s, e) => libbj254.Bj254.Instance.IrRecCompleted -= bj254_IrRecCompleted;
         }
 
         private void FormEditAccion_Load(object sender, EventArgs e)

@@ -22,9 +22,10 @@ namespace NORDEREN.Perseo2.PerseoGui {
       Controls.Add(label);
       Controls.Add(buttonCancel);
       CancelButton = buttonCancel;
+      // Asked again on every tick: a message box about the recording may be up over this window,
+      // and it closes only once that box is gone.
       timer.Tick += (s, e) => {
         if (!Bj254.Instance.IsRecording) {
-          timer.Stop();
           Close();
         }
       };
