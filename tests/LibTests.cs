@@ -214,10 +214,14 @@ namespace Tests
         [Fact]
         public void CatalogueLoadsAndFilters()
         {
+            // Without the dev/ data, and on a first run, the embedded catalogue is written to the
+            // user's IR folder.
+            ControllerElementos.DATA = null;
+            if (Directory.Exists(ControllerElementos.PATH_DBIR))
+                Directory.Delete(ControllerElementos.PATH_DBIR, true);
             var controller = new ControllerElementos();
             controller.Load();
-            // Without the dev/ data the embedded catalogue is written to the user's IR folder.
-            Assert.True(File.Exists(ControllerElementos.FILE_DBIR));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(OUT, "dev", "perseo.ir")), File.ReadAllBytes(ControllerElementos.FILE_DBIR));
             ControllerElementos.ReadIrData();
             Assert.Equal(File.ReadAllBytes(Path.Combine(OUT, "dev", "perseo.ir")), ControllerElementos.DATA);
             controller.Load();
@@ -243,6 +247,7 @@ namespace Tests
         [Fact]
         public void EditedCatalogueIsSavedExportedAndImported()
         {
+            ControllerElementos.DATA = null;
             var controller = new ControllerElementos();
             controller.Load();
             var nuevo = new ElementoIR { tipo = TipoElemento.Socket, fabricante = "Prueba", modelo = "P1" };
