@@ -195,6 +195,35 @@ namespace Tests
         }
 
         [Fact]
+        public void ActionsButtonAndListOpenTheActionsOfTheCell()
+        {
+            using (var form = Editor(DosEscenas()))
+            {
+                Click(form, 0);
+                var lista = Find<ListView>(form, "listViewAcciones");
+                Assert.Equal(new[] { "rf" }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
+                // Cancelar leaves the cell as it was; Aceptar hands the edited actions back.
+                foreach (var (open, close) in new (Action, string)[] { (() => Press(Find<Button>(form, "buttonCambiarAcciones")), "buttonCancel"), (() => Invoke(lista, "OnClick", EventArgs.Empty), "buttonOK") })
+                {
+                    Answer(open, acciones =>
+                    {
+                        if (acciones is FormEditAccion)
+                        {
+                            Press(acciones.Controls["buttonOK"]);
+                            return;
+                        }
+                        ((ListView)acciones.Controls["listViewAcciones"]).Items[0].Selected = true;
+                        Press(acciones.Controls["buttonRemove"]);
+                        Press(acciones.Controls["groupBoxAdd"].Controls["buttonAddWAIT"]);
+                        Press(acciones.Controls[close]);
+                    });
+                }
+                Assert.Equal(Accion.CODE_WAIT, Escenas[0].Celdas[0].Acciones.Single().Code);
+                Assert.Equal(new[] { NORDEREN.Perseo2.PerseoGui.Properties.Resources.AccionWAIT }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
         public void ApplySavesGuardarSavesAndClosesCancelDoesNot()
         {
             var user = DosEscenas();
