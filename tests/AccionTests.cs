@@ -32,16 +32,6 @@ namespace Tests
             Environment.SetEnvironmentVariable("BJ254_STANDIN", null);
         }
 
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
-        private static void Press(Control form, string button)
-        {
-            Find<Button>(form, button).PerformClick();
-        }
-
         /// <summary>The callers close it when done, as the program closes its dialogs.</summary>
         private static FormEditAccion Editar(Accion accion, bool mantener = true)
         {
@@ -235,12 +225,9 @@ namespace Tests
         public void RecordedActionRunsFromTheMainWindowAndPerseoCmd()
         {
             WindowThread();
-            new Usuario(new List<Escena> { Escena.Default() }).Save(Perseo.FILE_USER);
-            Perseo.Instance.Reload();
-            using (var ppal = new FormPpal())
+            using (var ppal = MainWindow(new Usuario(new List<Escena> { Escena.Default() })))
             {
-                ppal.Show();
-                Answer(ppal.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "menuEditar").PerformClick, d =>
+                EditarEscenas(ppal, d =>
                 {
                     switch (d)
                     {
@@ -263,9 +250,7 @@ namespace Tests
                 Sent(standin);
 
                 var boton = All(ppal).OfType<Button>().ElementAt(1);
-                var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-                Invoke(boton, "OnMouseDown", click);
-                Invoke(boton, "OnMouseUp", click);
+                Pulsar(boton);
                 var sent = Sent(standin);
                 Assert.Equal(new[] { "00 02", "05" }, new[] { sent[0], sent[2] });
 

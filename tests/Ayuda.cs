@@ -155,5 +155,43 @@ namespace Tests
                 type = type.BaseType;
             type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
+    
+        public static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        public static void Press(Control form, string button)
+        {
+            Find<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>A main-window button pressed and released.</summary>
+        public static void Pulsar(Control boton)
+        {
+            var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            Invoke(boton, "OnMouseDown", click);
+            Invoke(boton, "OnMouseUp", click);
+        }
+
+        /// <summary>The main window's edit command, with its dialogs handed to answer.</summary>
+        public static void EditarEscenas(Form ppal, Action<Form> answer)
+        {
+            Answer(ppal.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "menuEditar").PerformClick, answer);
+        }
+
+        /// <summary>The main window on this user, saved as the user file first (none: no file).</summary>
+        public static NORDEREN.Perseo2.PerseoGui.FormPpal MainWindow(Usuario user)
+        {
+            if (user == null)
+                File.Delete(Perseo.FILE_USER);
+            else
+                user.Save(Perseo.FILE_USER);
+            Perseo.Instance.Reload();
+            var form = new NORDEREN.Perseo2.PerseoGui.FormPpal();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
     }
 }

@@ -14,16 +14,6 @@ namespace Tests
 {
     public class CatalogoTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
-        private static void Press(Control form, string button)
-        {
-            Find<Button>(form, button).PerformClick();
-        }
-
         private static List<string> Listed(Form dbir)
         {
             return Find<ListView>(dbir, "listViewElementos").Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
@@ -190,12 +180,9 @@ namespace Tests
             var standin = PlugIn();
             try
             {
-                new Usuario(new List<Escena> { NORDEREN.Perseo2.libperseo.Escena.Default() }).Save(Perseo.FILE_USER);
-                Perseo.Instance.Reload();
-                using (var ppal = new FormPpal())
+                using (var ppal = MainWindow(new Usuario(new List<Escena> { NORDEREN.Perseo2.libperseo.Escena.Default() })))
                 {
-                    ppal.Show();
-                    Answer(ppal.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "menuEditar").PerformClick, d =>
+                    EditarEscenas(ppal, d =>
                     {
                         switch (d)
                         {
@@ -221,9 +208,7 @@ namespace Tests
                     Assert.Equal(new[] { "", "Voxa T-10" }, tabsPpal.TabPages.Cast<TabPage>().Select(p => p.Text));
                     tabsPpal.SelectedIndex = 1;
                     var boton = All(tabsPpal.TabPages[1]).OfType<Button>().First(b => b.Text == "Number2");
-                    var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-                    Invoke(boton, "OnMouseDown", click);
-                    Invoke(boton, "OnMouseUp", click);
+                    Pulsar(boton);
                     var catalogo = perseoIR.src.ControllerElementos.Import(Path.Combine(OUT, "dev", "perseo.ir"));
                     var esperado = new List<byte>();
                     byte nivel = 0;

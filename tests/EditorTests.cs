@@ -13,11 +13,6 @@ namespace Tests
 {
     public class EditorTests
     {
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static FormEdit Editor(Usuario user)
         {
             user.Save(Perseo.FILE_USER);
@@ -42,11 +37,6 @@ namespace Tests
             Invoke(Celdas(form)[cell], "OnClick", EventArgs.Empty);
             if (ctrl)
                 Invoke(form, "OnKeyUp", new KeyEventArgs(Keys.ControlKey));
-        }
-
-        private static void Press(Control button)
-        {
-            ((Button)button).PerformClick();
         }
 
         /// <summary>A mouse press on tab i: on its image (left end) or in its middle.</summary>
@@ -82,26 +72,26 @@ namespace Tests
                 Find<TextBox>(form, "textBoxNombreEscena").Text = "Comedor";
                 Assert.Equal(("Comedor", "Comedor"), (Escenas[0].Name, tabs.TabPages[0].Text));
 
-                Press(Find<Button>(form, "buttonAddColumn"));
-                Press(Find<Button>(form, "buttonAddRow"));
+                Press(form, "buttonAddColumn");
+                Press(form, "buttonAddRow");
                 Assert.Equal((5, 4, 20, 20), (Escenas[0].Columnas, Escenas[0].Filas, Escenas[0].Celdas.Count, Celdas(form).Count));
                 for (int i = 0; i < 4; i++)
-                    Press(Find<Button>(form, "buttonDelColumn"));
+                    Press(form, "buttonDelColumn");
                 for (int i = 0; i < 3; i++)
-                    Press(Find<Button>(form, "buttonDelRow"));
+                    Press(form, "buttonDelRow");
                 Assert.Equal((1, 1, 1), (Escenas[0].Columnas, Escenas[0].Filas, Celdas(form).Count));
                 Assert.False(Find<Button>(form, "buttonDelColumn").Enabled);
                 Assert.False(Find<Button>(form, "buttonDelRow").Enabled);
                 Assert.True(Find<Button>(form, "buttonAplicar").Enabled);
 
                 // The "+" tab: a new blank scene, then a copy of the first one.
-                Answer(() => TabMouseDown(tabs, tabs.TabCount - 1, false), dialog => Press(dialog.Controls["buttonOK"]));
+                Answer(() => TabMouseDown(tabs, tabs.TabCount - 1, false), dialog => Press(dialog, "buttonOK"));
                 Assert.Equal((3, 12), (Escenas.Count, Escenas[2].Celdas.Count));
                 Answer(() => TabMouseDown(tabs, tabs.TabCount - 1, false), dialog =>
                 {
                     ((RadioButton)dialog.Controls["radioCopy"]).Checked = true;
                     ((ComboBox)dialog.Controls["comboBoxEscenas"]).SelectedIndex = 1;
-                    Press(dialog.Controls["buttonOK"]);
+                    Press(dialog, "buttonOK");
                 });
                 Assert.Equal("Cocina - " + NORDEREN.Perseo2.PerseoGui.Properties.Resources.SceneCopy, Escenas[3].Name);
                 Assert.Equal(new[] { "0", "1", "2", "3", "+" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Name));
@@ -145,11 +135,11 @@ namespace Tests
                 // Two cells side by side fill a rectangle: they merge, and split again.
                 Click(form, 1, ctrl: true);
                 Assert.True(Find<Button>(form, "buttonCombina").Enabled);
-                Press(Find<Button>(form, "buttonCombina"));
+                Press(form, "buttonCombina");
                 Assert.Equal((2, 1), (celdas[0].Anchura, celdas[0].Altura));
                 Assert.False(Celdas(form)[1].Visible);
                 Assert.True(Find<Button>(form, "buttonDivide").Enabled);
-                Press(Find<Button>(form, "buttonDivide"));
+                Press(form, "buttonDivide");
                 Assert.Equal((1, 1), (celdas[0].Anchura, celdas[0].Altura));
                 Assert.True(Celdas(form)[1].Visible);
 
@@ -167,21 +157,21 @@ namespace Tests
 
                 // The look through FormImagen: Cancel changes nothing, OK takes the icon.
                 Click(form, 2);
-                Answer(() => Press(Find<Button>(form, "buttonCambiarImgBoton")), dialog =>
+                Answer(() => Press(form, "buttonCambiarImgBoton"), dialog =>
                 {
                     ((ListView)dialog.Controls["listViewIconos"]).Items[1].Selected = true;
-                    Press(dialog.Controls["buttonCancel"]);
+                    Press(dialog, "buttonCancel");
                 });
                 Assert.Equal(0, celdas[2].IdIcono);
-                Answer(() => Press(Find<Button>(form, "buttonCambiarImgBoton")), dialog =>
+                Answer(() => Press(form, "buttonCambiarImgBoton"), dialog =>
                 {
                     ((ListView)dialog.Controls["listViewIconos"]).Items[1].Selected = true;
-                    Press(dialog.Controls["buttonOK"]);
+                    Press(dialog, "buttonOK");
                 });
                 Assert.Equal(2, celdas[2].IdIcono);
 
                 var font = celdas[2].Formato;
-                Answer(() => Press(Find<Button>(form, "buttonFormato")), dialog => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK").PerformClick());
+                Answer(() => Press(form, "buttonFormato"), dialog => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK").PerformClick());
                 Assert.NotSame(font, celdas[2].Formato);
 
                 string comando = null;
@@ -203,19 +193,19 @@ namespace Tests
                 var lista = Find<ListView>(form, "listViewAcciones");
                 Assert.Equal(new[] { "rf" }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
                 // Cancelar leaves the cell as it was; Aceptar hands the edited actions back.
-                foreach (var (open, close) in new (Action, string)[] { (() => Press(Find<Button>(form, "buttonCambiarAcciones")), "buttonCancel"), (() => Invoke(lista, "OnClick", EventArgs.Empty), "buttonOK") })
+                foreach (var (open, close) in new (Action, string)[] { (() => Press(form, "buttonCambiarAcciones"), "buttonCancel"), (() => Invoke(lista, "OnClick", EventArgs.Empty), "buttonOK") })
                 {
                     Answer(open, acciones =>
                     {
                         if (acciones is FormEditAccion)
                         {
-                            Press(acciones.Controls["buttonOK"]);
+                            Press(acciones, "buttonOK");
                             return;
                         }
                         ((ListView)acciones.Controls["listViewAcciones"]).Items[0].Selected = true;
-                        Press(acciones.Controls["buttonRemove"]);
-                        Press(acciones.Controls["groupBoxAdd"].Controls["buttonAddWAIT"]);
-                        Press(acciones.Controls[close]);
+                        Press(acciones, "buttonRemove");
+                        Press(acciones, "buttonAddWAIT");
+                        Press(acciones, close);
                     });
                 }
                 Assert.Equal(Accion.CODE_WAIT, Escenas[0].Celdas[0].Acciones.Single().Code);
@@ -230,12 +220,12 @@ namespace Tests
             using (var form = Editor(user))
             {
                 Find<TextBox>(form, "textBoxNombreEscena").Text = "Aplicada";
-                Press(Find<Button>(form, "buttonAplicar"));
+                Press(form, "buttonAplicar");
                 Assert.Equal("Aplicada", Usuario.Load(Perseo.FILE_USER).Escenas[0].Name);
                 Assert.True(form.Visible);
                 Assert.False(Find<Button>(form, "buttonAplicar").Enabled);
             }
-            foreach (var close in new Action<FormEdit>[] { f => Press(Find<Button>(f, "buttonGuardar")), f => Invoke(f, "OnKeyDown", new KeyEventArgs(Keys.F11)) })
+            foreach (var close in new Action<FormEdit>[] { f => Press(f, "buttonGuardar"), f => Invoke(f, "OnKeyDown", new KeyEventArgs(Keys.F11)) })
             {
                 using (var form = Editor(user))
                 {
@@ -247,25 +237,21 @@ namespace Tests
             }
 
             // From the main window: Cancelar leaves the saved scenes, Guardar shows the edited ones.
-            user.Save(Perseo.FILE_USER);
-            Perseo.Instance.Reload();
-            using (var ppal = new FormPpal())
+            using (var ppal = MainWindow(user))
             {
-                ppal.Show();
-                var editar = ppal.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Name == "menuEditar");
                 var tabs = All(ppal).OfType<TabControl>().Single();
                 tabs.SelectedIndex = 1;
-                Answer(editar.PerformClick, dialog =>
+                EditarEscenas(ppal, dialog =>
                 {
                     Assert.Equal(1, Find<PerseoTabControl>(dialog, "tabControl").SelectedIndex);
                     Find<TextBox>(dialog, "textBoxNombreEscena").Text = "Cancelada";
-                    Press(Find<Button>(dialog, "buttonCancelar"));
+                    Press(dialog, "buttonCancelar");
                 });
                 Assert.Equal(new[] { "Salón", "Cocina" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
-                Answer(editar.PerformClick, dialog =>
+                EditarEscenas(ppal, dialog =>
                 {
                     Find<TextBox>(dialog, "textBoxNombreEscena").Text = "Editada";
-                    Press(Find<Button>(dialog, "buttonGuardar"));
+                    Press(dialog, "buttonGuardar");
                 });
                 Assert.Equal(new[] { "Salón", "Editada" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
                 Assert.Equal(1, tabs.SelectedIndex);

@@ -33,19 +33,6 @@ namespace Tests
             });
         }
 
-        private static FormPpal Open(Usuario user)
-        {
-            if (user == null)
-                File.Delete(Perseo.FILE_USER);
-            else
-                user.Save(Perseo.FILE_USER);
-            Perseo.Instance.Reload();
-            var form = new FormPpal();
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         private static List<Button> Botones(TabPage page)
         {
             return All(page).OfType<Button>().ToList();
@@ -54,7 +41,7 @@ namespace Tests
         [Fact]
         public void MainWindowShowsTheScenesAsButtons()
         {
-            using (var form = Open(DosEscenas()))
+            using (var form = MainWindow(DosEscenas()))
             {
                 Assert.Equal(NORDEREN.Perseo2.PerseoGui.Properties.Resources.AppName, form.Text);
                 var tabs = All(form).OfType<TabControl>().Single();
@@ -68,7 +55,7 @@ namespace Tests
                 Assert.Equal(12, Botones(tabs.TabPages[1]).Count);
             }
             // On a first run, without a user file, the default user: one blank 4 x 3 scene.
-            using (var form = Open(null))
+            using (var form = MainWindow(null))
             {
                 var page = All(form).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Single();
                 Assert.Equal(12, Botones(page).Count);
@@ -80,7 +67,7 @@ namespace Tests
         public void PressedButtonsRunTheirActions()
         {
             var standin = PlugIn();
-            using (var form = Open(DosEscenas()))
+            using (var form = MainWindow(DosEscenas()))
             {
                 var botones = Botones(All(form).OfType<TabControl>().Single().TabPages[0]);
                 var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
@@ -88,8 +75,7 @@ namespace Tests
                 Assert.Equal(new[] { "82" }, Sent(standin));
                 Invoke(botones[2], "OnMouseUp", click);
                 Assert.Equal(new[] { "FF" }, Sent(standin));
-                Invoke(botones[0], "OnMouseDown", click);
-                Invoke(botones[0], "OnMouseUp", click);
+                Pulsar(botones[0]);
                 Assert.Equal(new[] { "05" }, Sent(standin));
 
                 Environment.SetEnvironmentVariable("BJ254_STANDIN", null);
@@ -103,7 +89,7 @@ namespace Tests
         public void ExportedUserImportsBackIntoTheMainWindow()
         {
             var file = Path.Combine(NewFolder(), "salon.config");
-            using (var form = Open(DosEscenas()))
+            using (var form = MainWindow(DosEscenas()))
             {
                 var archivo = form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(i => i.Name == "menuArchivo");
                 Answer(() => archivo.DropDownItems["menuExportar"].PerformClick(), dialog => ChooseFile(dialog, file));
@@ -132,7 +118,7 @@ namespace Tests
         [Fact]
         public void LanguageMenuStoresTheChoice()
         {
-            using (var form = Open(DosEscenas()))
+            using (var form = MainWindow(DosEscenas()))
             {
                 var idioma = form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(i => i.Name == "menuIdioma");
                 var en = idioma.DropDownItems.Cast<ToolStripMenuItem>().Single(i => i.Name == "en");
