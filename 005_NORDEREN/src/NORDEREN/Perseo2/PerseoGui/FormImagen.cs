@@ -24,7 +24,6 @@ namespace NORDEREN.Perseo2.PerseoGui {
       get => _celda;
       set {
         _celda = value.Clone();
-        listViewIconos.SelectedItems.Clear();
         foreach (ListViewItem item in listViewIconos.Items) {
           item.Selected = (int)item.Tag == _celda.IdIcono;
         }
