@@ -241,6 +241,10 @@ namespace Tests
             {
                 var tabs = All(ppal).OfType<TabControl>().Single();
                 tabs.SelectedIndex = 1;
+                // A pressed button keeps the focus while the scenes are loaded again.
+                var boton = All(tabs.TabPages[1]).OfType<Button>().First();
+                boton.Focus();
+                Pulsar(boton);
                 EditarEscenas(ppal, dialog =>
                 {
                     Assert.Equal(1, Find<PerseoTabControl>(dialog, "tabControl").SelectedIndex);

@@ -37,6 +37,9 @@ namespace NORDEREN.Perseo2.PerseoGui {
 
     private void LoadUser(int nTab) {
       SuspendLayout();
+      // A button of a cleared page must not keep the focus: Mono would hand it to the emptied
+      // TabControl, which throws.
+      ActiveControl = tabControl;
       tabControl.TabPages.Clear();
       foreach (Escena escena in Perseo.Instance.User.Escenas) {
         var page = new TabPage(escena.Name) { UseVisualStyleBackColor = true };
