@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using NORDEREN.Perseo2.libperseo;
 using NORDEREN.Perseo2.PerseoGui;
 using QuariTo;
+using perseoIR.src;
 using Xunit;
 using static Tests.Ayuda;
 using R = NORDEREN.Perseo2.PerseoGui.Properties.Resources;
@@ -113,17 +114,24 @@ namespace Tests
                     if (d is FormSelectTipoElem)
                         Press(d, "btnTelevisor");
                     else if (d is FormElementosDBIR)
-                        Pick(d, "Vistar V2");
+                        Pick(d, R.StringEmpty + " ");
                     else
-                        Pick(d, "Up");
+                        Pick(d, "Play");
                 });
                 var celda = Perseo.Instance.User.Escenas[0].Celdas[5];
-                var catalogo = perseoIR.src.ControllerElementos.Import(Path.Combine(OUT, "dev", "perseo.ir"));
-                Assert.Equal(("Up", 2), (celda.Name, celda.Anchura));
-                Assert.Equal(Codigo(catalogo.filtrar("*", "Vistar").Single().getBoton("Up")), Codigo(celda));
-                Assert.Equal("Up", Find<TextBox>(form, "textBoxNombreBoton").Text);
+                Assert.Equal(("Play", 2), (celda.Name, celda.Anchura));
+                Assert.Equal("Play", Find<TextBox>(form, "textBoxNombreBoton").Text);
                 Assert.True(Find<Button>(form, "buttonAplicar").Enabled);
                 form.Close();
+            }
+
+            // The picked position is a cell of the template: each template entry lists its cells.
+            var catalogo = perseoIR.src.ControllerElementos.Import(Path.Combine(OUT, "dev", "perseo.ir"));
+            foreach (var (tipo, bjc) in new[] { (TipoElemento.Television, "tv_full"), (TipoElemento.SetTopBox, "setTopBox"), (TipoElemento.SimpleTeleviion, "tv_simple"),
+                (TipoElemento.Bed, "bed"), (TipoElemento.Telephone, "telephone"), (TipoElemento.Alarm, "alarm"), (TipoElemento.Socket, "socket") })
+            {
+                var plantilla = Usuario.Load(Path.Combine(Usuario.TempExtract(Path.Combine(OUT, "dev", bjc + ".bjc")), "perseo.usuario"));
+                Assert.Equal(plantilla.Escenas[0].Celdas.Select(c => c.Name), catalogo.getBotonesByTipo(tipo).Select(c => c.Name));
             }
         }
 
