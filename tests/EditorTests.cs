@@ -175,7 +175,9 @@ namespace Tests
                 Assert.NotSame(font, celdas[2].Formato);
 
                 string comando = null;
-                Answer(() => Invoke(Find<LinkLabel>(form, "linkLabelEjecucion"), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(null)), dialog =>
+                var link = Find<LinkLabel>(form, "linkLabelEjecucion");
+                Assert.True(link.Parent.ClientRectangle.Contains(link.Bounds), "the link shows whole");
+                Answer(() => Invoke(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(null)), dialog =>
                 {
                     comando = dialog.Controls["textBoxComando"].Text;
                     dialog.Close();
