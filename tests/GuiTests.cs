@@ -166,6 +166,8 @@ namespace Tests
             var log = File.ReadAllText(Path.Combine(config, "NORDEREN Adaptaciones", "NORDEREN Control", "error.log"));
             Assert.Contains("ArgumentOutOfRangeException", log);
             Assert.Contains("BJControl", log);
+            // The version carries the day PerseoGui was built.
+            Assert.Contains(" 1.2." + File.GetLastWriteTime(Path.Combine(OUT, "PerseoGui.exe")).ToString("yyyyMMdd") + " ", log);
         }
     }
 }
