@@ -14,13 +14,8 @@ namespace FTD2XX_NET
         public enum FT_STATUS
         {
             FT_OK,
-            FT_INVALID_HANDLE,
             FT_DEVICE_NOT_FOUND,
-            FT_DEVICE_NOT_OPENED,
-            FT_IO_ERROR,
-            FT_INSUFFICIENT_RESOURCES,
-            FT_INVALID_PARAMETER,
-            FT_OTHER_ERROR
+            FT_IO_ERROR
         }
 
         public enum FT_PURGE
