@@ -222,6 +222,14 @@ namespace Tests
             var controller = new ControllerElementos();
             controller.Load();
             Assert.Equal(File.ReadAllBytes(Path.Combine(OUT, "dev", "perseo.ir")), File.ReadAllBytes(ControllerElementos.FILE_DBIR));
+            // So is a lost perseo.ir; an unreadable one is reported, and a save leaves it as it is.
+            File.Delete(ControllerElementos.FILE_DBIR);
+            new ControllerElementos().Load();
+            Assert.Equal(File.ReadAllBytes(Path.Combine(OUT, "dev", "perseo.ir")), File.ReadAllBytes(ControllerElementos.FILE_DBIR));
+            File.WriteAllText(ControllerElementos.FILE_DBIR, "roto");
+            Assert.ThrowsAny<InvalidOperationException>(() => new ControllerElementos().Save());
+            Assert.Equal("roto", File.ReadAllText(ControllerElementos.FILE_DBIR));
+            File.Delete(ControllerElementos.FILE_DBIR);
             ControllerElementos.ReadIrData();
             Assert.Equal(File.ReadAllBytes(Path.Combine(OUT, "dev", "perseo.ir")), ControllerElementos.DATA);
             controller.Load();
@@ -242,6 +250,8 @@ namespace Tests
             Assert.NotEmpty(controller.getBotonesByTipo(TipoElemento.Television));
             var plantilla = controller.getEmptyByType("Television");
             Assert.Equal(("*", ""), (plantilla.fabricante, plantilla.modelo));
+            // The stored template stays one: it is found again.
+            Assert.NotSame(plantilla, controller.getEmptyByType("Television"));
         }
 
         [Fact]
@@ -253,6 +263,8 @@ namespace Tests
             var nuevo = new ElementoIR { tipo = TipoElemento.Socket, fabricante = "Prueba", modelo = "P1" };
             nuevo.botones.Add(CeldaCon(IrAccion(Accion.CODE_IR, 0, new List<int> { 4, 4, 3 })));
             nuevo.botones[0].Name = "ON";
+            nuevo.botones[0].PathImagen = Path.Combine(NewFolder(), "on.png");
+            File.WriteAllText(nuevo.botones[0].PathImagen, "png");
             controller.addElem(nuevo);
             var cambiado = new ElementoIR { tipo = TipoElemento.Socket, fabricante = "Prueba", modelo = "P1" };
             controller.updateElem(cambiado);
@@ -265,6 +277,9 @@ namespace Tests
             var saved = ControllerElementos.Import(ControllerElementos.FILE_DBIR);
             Assert.Single(saved.filtrar("Socket", "Prueba"));
             Assert.DoesNotContain(borrar.ToString(), saved.getElementosToShow().Select(e => e.ToString()));
+            // A catalogue saved before it is read keeps the images that the stored one uses.
+            new ControllerElementos().Save();
+            Assert.True(File.Exists(saved.filtrar("Socket", "Prueba").Single().botones[0].GetFullPathImage()));
 
             var file = Path.Combine(NewFolder(), "export.ir");
             controller.Export(file);

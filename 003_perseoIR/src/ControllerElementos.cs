@@ -62,10 +62,9 @@ namespace perseoIR.src
             else
             {
 
-                // The bundled catalogue is written only when the IR folder itself is missing. If
-                // the folder exists but perseo.ir does not, deserialization fails silently and the
-                // catalogue ends up empty.
-                if (!Directory.Exists(PATH_DBIR))
+                // The bundled catalogue is written whenever perseo.ir is missing, with its folder if
+                // need be.
+                if (!File.Exists(FILE_DBIR))
                 {
                     Directory.CreateDirectory(PATH_DBIR);
                     System.IO.File.WriteAllBytes(FILE_DBIR, Properties.Resources.perseo);
@@ -81,11 +80,14 @@ namespace perseoIR.src
                 }
                 catch (Exception)
                 {
+                    // An unreadable user file is not taken for an empty catalogue, which a later
+                    // Save would write over it.
+                    throw;
                 }
             }
 
-            // Any read or parse error is swallowed, leaving listaFromFile as the empty helper
-            // created above.
+            // A parse error of the embedded data is swallowed, leaving listaFromFile as the empty
+            // helper created above.
             ElementoIR[] vectorElementos = listaFromFile.Elementos.ToArray();
             this.Elementos = new List<ElementoIR>(vectorElementos);
 
@@ -160,10 +162,12 @@ namespace perseoIR.src
                 }
             }
             catch (Exception)
-            { }
+            {
+                // An unreadable or missing file is reported, not taken for an empty catalogue.
+                throw;
+            }
             ElementoIR[] vectorElementos = listaFromFile.Elementos.ToArray();
 
-            // An unreadable or missing file yields an empty controller instead of an exception.
             return new ControllerElementos { Elementos = new List<ElementoIR>(vectorElementos) };
 
         }
@@ -228,7 +232,8 @@ namespace perseoIR.src
         private void MoveImagesToUser()
         {
             List<string> lstUsed = new List<string>();
-            foreach (ElementoIR ele in Elementos)
+            // The same list that Save writes, loaded first when empty, so the images it uses stay.
+            foreach (ElementoIR ele in getElementos())
             {
                 foreach (Celda c in ele.botones)
                 {
@@ -297,11 +302,10 @@ namespace perseoIR.src
         {
             List<ElementoIR> listaElementos = new List<ElementoIR>(this.getElementos().ToArray());
             // Entries with fabricante and modelo both set to "*" act as per-type templates. Find
-            // returns null when no template exists, which makes the next line throw. This also
-            // clears modelo on the stored template instance itself, because the list copy is
-            // shallow.
+            // returns null when no template exists, which makes the next line throw. A copy is
+            // returned with modelo cleared, so the stored template keeps its markers.
             ElementoIR elem = listaElementos.Find(x => x.tipo.ToString().Equals(tipo) && x.fabricante.Equals("*") && x.modelo.Equals("*")) ;
-            elem.modelo = "";
+            elem = new ElementoIR { tipo = elem.tipo, fabricante = elem.fabricante, modelo = "", botones = elem.botones };
             return elem;
         }
 
