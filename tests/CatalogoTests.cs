@@ -78,7 +78,7 @@ namespace Tests
             Assert.All(vacia.Celdas.Where(c => c.Name != ""), c => Assert.True(c.Visible));
 
             foreach (var (boton, elemento, celdas) in new[] {
-                ("btnTVSencilla", "Lumina LX-20", 2), ("btnDecodificador", "Orbita Box-1", 4), ("btnCama", "Descanso Cama-3", 4),
+                ("btnTVSencilla", "Lumina LX-20", 9), ("btnDecodificador", "Orbita Box-1", 4), ("btnCama", "Descanso Cama-3", 4),
                 ("btnTelefono", "Voxa T-10", 5), ("btnReceptor", "Enchufa S-2", 2), ("btnAlarma", "Guardia A-4", 4) })
             {
                 var escena = Escena(boton, elemento);
@@ -89,6 +89,10 @@ namespace Tests
             }
             // A button of the device without actions stays hidden.
             Assert.False(Escena("btnAlarma", "Guardia A-4").Celdas.Single(c => c.Name == "Partial").Visible);
+            // The basic TV's Down and Exit each have their own cell.
+            var basica = Escena("btnTVSencilla", "Lumina LX-20");
+            foreach (var boton in new[] { "Down", "Exit" })
+                Assert.Equal(Codigo(catalogo.filtrar("SimpleTeleviion", "Lumina").Single().getBoton(boton)), Codigo(basica.Celdas.Single(c => c.Name == boton)));
         }
 
         private static FormEdit Editor()

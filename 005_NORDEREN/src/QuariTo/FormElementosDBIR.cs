@@ -26,6 +26,10 @@ namespace QuariTo
         /// directly.
         /// </summary>
         List<ElementoIR> currentlistElements = new List<ElementoIR>();
+        /// <summary>
+        /// The empty entry, listed with the elements of "All" and of its own manufacturer entry.
+        /// </summary>
+        ElementoIR empty_elem;
         public FormElementosDBIR(TipoElemento tipo)
         {
             this.Tipo = tipo;
@@ -44,7 +48,7 @@ namespace QuariTo
             // Start with every element of the type, plus an empty entry labelled
             // Resources.StringEmpty that yields the bare template.
             currentlistElements = elemCotroller.filtrar(Tipo.ToString(), "*");
-            ElementoIR empty_elem = elemCotroller.getEmptyByType(Tipo.ToString());
+            empty_elem = elemCotroller.getEmptyByType(Tipo.ToString());
             empty_elem.fabricante = Resources.StringEmpty;
             currentlistElements.Add(empty_elem);
             actualizaElementos();
@@ -61,7 +65,7 @@ namespace QuariTo
             }
 
             // Clear left nothing selected, so with the handler attached this runs filtrar for
-            // "All".
+            // "All", which lists the empty entry again.
             comboBoxFabricante.SelectedIndex = 0;
             Cursor = Cursors.Default;
         }
@@ -389,7 +393,7 @@ namespace QuariTo
                         scene.Celdas[13].Acciones = elem.getBoton("VolumeDown").Acciones;
                         scene.Celdas[15].Acciones = elem.getBoton("Back").Acciones;
                         scene.Celdas[16].Acciones = elem.getBoton("Down").Acciones;
-                        scene.Celdas[16].Acciones = elem.getBoton("Exit").Acciones;
+                        scene.Celdas[5].Acciones = elem.getBoton("Exit").Acciones;
                         scene.Celdas[17].Acciones = elem.getBoton("Mute").Acciones;
                         scene.Celdas[6].Acciones = elem.getBoton("ChannelUp").Acciones;
                         scene.Celdas[7].Acciones = elem.getBoton("ChannelDown").Acciones;
@@ -490,6 +494,10 @@ namespace QuariTo
                 else
                 {
                     currentlistElements = elemCotroller.filtrar(Tipo.ToString(), comboBoxFabricante.SelectedItem.ToString());
+                }
+                if (selectedIdx == 0 || comboBoxFabricante.SelectedItem.Equals(empty_elem.fabricante))
+                {
+                    currentlistElements.Add(empty_elem);
                 }
 
                 actualizaElementos();
