@@ -209,6 +209,22 @@ namespace Tests
                 form.Close();
             }
 
+            // With a recording already under way, Grabar shows the error and the dialog stays usable.
+            using (var form = Editar(new Accion("ir", 0, 0, null)))
+            {
+                Sent(standin);
+                NORDEREN.Perseo2.libbj254.Bj254.Instance.IrRecAsync();
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Sent(standin, false).Contains("00 01"), 5000));
+                // A lone 05 stops the stand-in's samples, so that recording goes on until cancelled.
+                NORDEREN.Perseo2.libbj254.Bj254.Instance.Rf(5);
+                Assert.Single(Grabar(form, "buttonGrabar"), s => s.Contains(R.MsgBoxErrorDesconocido));
+                Assert.True(form.ControlBox && Find<Button>(form, "buttonOK").Enabled && Find<Button>(form, "buttonGrabar").Enabled);
+                form.Close();
+                NORDEREN.Perseo2.libbj254.Bj254.Instance.IrRecCancelAsync();
+                while (NORDEREN.Perseo2.libbj254.Bj254.Instance.IsRecording)
+                    Application.DoEvents();
+            }
+
             // A recording that fails shows the error and closes the dialog.
             using (var form = Editar(new Accion("ir", 0, 0, null)))
             {

@@ -72,13 +72,18 @@ namespace Tests
                 Find<TextBox>(form, "textBoxNombreEscena").Text = "Comedor";
                 Assert.Equal(("Comedor", "Comedor"), (Escenas[0].Name, tabs.TabPages[0].Text));
 
+                // A row or column change leaves no cell selected, as the new grid shows none.
+                Click(form, 0);
                 Press(form, "buttonAddColumn");
+                Assert.False(Find<Panel>(form, "panelBoton").Enabled);
                 Press(form, "buttonAddRow");
                 Assert.Equal((5, 4, 20, 20), (Escenas[0].Columnas, Escenas[0].Filas, Escenas[0].Celdas.Count, Celdas(form).Count));
                 for (int i = 0; i < 4; i++)
                     Press(form, "buttonDelColumn");
+                Click(form, 3);
                 for (int i = 0; i < 3; i++)
                     Press(form, "buttonDelRow");
+                Assert.False(Find<Panel>(form, "panelBoton").Enabled);
                 Assert.Equal((1, 1, 1), (Escenas[0].Columnas, Escenas[0].Filas, Celdas(form).Count));
                 Assert.False(Find<Button>(form, "buttonDelColumn").Enabled);
                 Assert.False(Find<Button>(form, "buttonDelRow").Enabled);

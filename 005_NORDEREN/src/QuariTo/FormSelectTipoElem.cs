@@ -76,6 +76,8 @@ namespace QuariTo
                 // Setting DialogResult closes this modal dialog.
                 DialogResult = DialogResult.OK;
             }
+            frm.Dispose();
+            this.Cursor = Cursors.Default;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

@@ -186,6 +186,8 @@ namespace NORDEREN.Perseo2.PerseoGui
 			escena.Columnas++;
 			CorregirMedidaBotones();
 			UpdateEscena();
+			// The indices of the selected cells no longer name the same cells.
+			container_Click(this, null);
 			UpdatePanelEscena();
 			buttonAplicar.Enabled = true;
 		}
@@ -205,6 +207,7 @@ namespace NORDEREN.Perseo2.PerseoGui
 				escena.Columnas--;
 				CorregirMedidaBotones();
 				UpdateEscena();
+				container_Click(this, null);
 				UpdatePanelEscena();
 				buttonAplicar.Enabled = true;
 			}
@@ -235,6 +238,7 @@ namespace NORDEREN.Perseo2.PerseoGui
 				escena.Filas--;
 				CorregirMedidaBotones();
 				UpdateEscena();
+				container_Click(this, null);
 				UpdatePanelEscena();
 				buttonAplicar.Enabled = true;
 			}
@@ -338,6 +342,7 @@ namespace NORDEREN.Perseo2.PerseoGui
 			int selectedIndex = tabControl.SelectedIndex;
 			// Throws the grid away and rebuilds it from the model. Any change to rows, columns or
 			// spans goes through here.
+			tabControl.TabPages[selectedIndex].Controls[0].Dispose();
 			tabControl.TabPages[selectedIndex].Controls.Clear();
 			LoadEscena(selectedIndex, perseo.User.Escenas[selectedIndex]);
 			tabControl.SelectTab(selectedIndex);
@@ -668,6 +673,7 @@ namespace NORDEREN.Perseo2.PerseoGui
 				updatePanelBoton();
 				buttonAplicar.Enabled = true;
 			}
+			formImagen.Dispose();
 		}
 
 		private void buttonFormato_Click(object sender, EventArgs e)
@@ -1004,6 +1010,7 @@ namespace NORDEREN.Perseo2.PerseoGui
 				updatePanelBoton();
 				buttonAplicar.Enabled = true;
 			}
+			formAcciones.Dispose();
 		}
 
 		private void cell_DoubleClick(object sender, EventArgs e)

@@ -483,6 +483,12 @@ namespace NORDEREN.Perseo2.PerseoGui
             catch (Exception x)
             {
                 MessageBox.Show(Program.MsjError(x), "NORDEREN Control", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // No recording will report back, so the dialog is given back as it was.
+                buttonCancelRec.SendToBack();
+                buttonCancelRecPar.SendToBack();
+                buttonCancelRecImpar.SendToBack();
+                ControlsEnabled(true);
+                radioButtonsTipoIR_CheckedChanged(this, EventArgs.Empty);
             }
         }
 

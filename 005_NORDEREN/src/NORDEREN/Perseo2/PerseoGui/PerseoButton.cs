@@ -106,6 +106,7 @@ namespace NORDEREN.Perseo2.PerseoGui {
         }
       }
       this.SuspendLayout();
+      Image previous = this.Image;
       // With no room left for the image, a 1x1 bitmap keeps Image non-null so later resizes still
       // recompute.
       if (height >= this.ClientSize.Height) {
@@ -133,6 +134,8 @@ namespace NORDEREN.Perseo2.PerseoGui {
         } catch {
         }
       }
+      // The bitmap that was replaced is no longer shown.
+      if (this.Image != previous) previous.Dispose();
 
       this.ResumeLayout();
     }

@@ -95,12 +95,14 @@ namespace NORDEREN.Perseo2.PerseoGui {
           g.DrawRectangle(pen, new Rectangle(6, 6, this.ClientSize.Width - 12, this.ClientSize.Height - 12));
           g.DrawLine(pen, 6, 6, this.ClientSize.Width - 6, this.ClientSize.Height - 6);
           g.DrawLine(pen, 6, this.ClientSize.Height - 6, this.ClientSize.Width - 6, 6);
+          pen.Dispose();
         } else if(celda.Flat) {
           Pen pen = new Pen(Color.Black, 1) {
             DashStyle = System.Drawing.Drawing2D.DashStyle.Dot
           };
 
           g.DrawRectangle(pen, new Rectangle(6, 6, this.ClientSize.Width - 12, this.ClientSize.Height - 12));
+          pen.Dispose();
         }
 
         if (Selected) {
@@ -108,6 +110,7 @@ namespace NORDEREN.Perseo2.PerseoGui {
           // the 6-pixel padding.
           Pen pen = new Pen(Color.FromArgb(1, 149, 195), 16);
           g.DrawRectangle(pen, new Rectangle(0, 0, this.ClientSize.Width, this.ClientSize.Height));
+          pen.Dispose();
         }
       }
     }
@@ -132,6 +135,7 @@ namespace NORDEREN.Perseo2.PerseoGui {
         }
       }
       this.SuspendLayout();
+      Image previous = button.Image;
 
       if (height >= button.ClientSize.Height) {
         button.Image = new Bitmap(1, 1);
@@ -155,6 +159,8 @@ namespace NORDEREN.Perseo2.PerseoGui {
         } catch {
         }
       }
+      // The bitmap that was replaced is no longer shown.
+      if (button.Image != previous) previous.Dispose();
 
       this.ResumeLayout();
     }

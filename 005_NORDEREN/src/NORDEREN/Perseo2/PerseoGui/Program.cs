@@ -233,7 +233,7 @@ namespace NORDEREN.Perseo2.PerseoGui
         {
             //Logica de generacion del InstallationID 
             //Creamos un ID unico para el cliente, y lo guardamos con un dato local en el cliente.
-            var selfCalculatedID = DateTime.Now.ToString("yyyyMMddhhmmss");
+            var selfCalculatedID = DateTime.Now.ToString("yyyyMMddHHmmss");
             Random random = new Random();
 
 
