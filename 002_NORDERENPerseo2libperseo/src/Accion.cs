@@ -229,13 +229,18 @@ namespace NORDEREN.Perseo2.libperseo
                 else if (Duration == DURATION_HOLD)
                 {
                     //cancelamos el timer que determinaría si es press and
-                    timerKnx.Stop();
-                    // isPressAndHold is true only if the timer fired first, in which case a hold
-                    // is already running and only needs releasing.
-                    if (!isPressAndHold)
-                        Bj254.Instance.Ir455kHzOnce(Knx);
-                    else
-                        Bj254.Instance.Ir455kHzRelease();
+                    lock (timerKnx)
+                    {
+                        timerKnx.Stop();
+                        // isPressAndHold is true only if the timer fired first, in which case a hold
+                        // is already running and only needs releasing. It is set here as well, so a
+                        // timer that fires late sends no hold.
+                        if (!isPressAndHold)
+                            Bj254.Instance.Ir455kHzOnce(Knx);
+                        else
+                            Bj254.Instance.Ir455kHzRelease();
+                        isPressAndHold = true;
+                    }
                 }
                 //es una press and hold con duración prescrita
                 else
@@ -325,9 +330,15 @@ namespace NORDEREN.Perseo2.libperseo
 
         private void TimerKnx_Elapsed(object sender, ElapsedEventArgs e)
         {
-            isPressAndHold = true;
-            // Runs on a timer thread, 500 ms after a KNX hold press with no release yet.
-            bj254.Ir455kHzHold(Knx);
+            lock (timerKnx)
+            {
+                // The release came first and has sent its single press.
+                if (isPressAndHold)
+                    return;
+                isPressAndHold = true;
+                // Runs on a timer thread, 500 ms after a KNX hold press with no release yet.
+                bj254.Ir455kHzHold(Knx);
+            }
         }
     }
 }

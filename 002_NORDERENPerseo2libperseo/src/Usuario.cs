@@ -95,8 +95,9 @@ namespace NORDEREN.Perseo2.libperseo
             //codigo para crear un directorio de nuestra propiedad
             Directory.CreateDirectory(tempPath);
             var zip = ZipFile.Read(fileName);
-            // The zip is not disposed here and the temp folder is left for the caller to delete.
+            // The temp folder is left for the caller to delete.
             ExtractAllInside(zip, tempPath, zip.ExtractExistingFile);
+            zip.Dispose();
             return tempPath;
         }
 
