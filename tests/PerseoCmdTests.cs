@@ -70,6 +70,7 @@ namespace Tests
             Assert.Contains("There has been an error parsing the parameters.", PerseoCmd(config, standin, "-p", "uno", "1"));
             Assert.Contains("Incorrect scene or button number.", PerseoCmd(config, standin, "-p", "2", "1"));
             Assert.Contains("Incorrect scene or button number.", PerseoCmd(config, standin, "-p", "1", "4"));
+            Assert.Contains("There has been an error parsing the parameters.", PerseoCmd(config, standin, "-p", "1", "1", "-5"));
             Assert.Contains("Unable to connect to USB device: FT_DEVICE_NOT_FOUND", PerseoCmd(config, null, "-p", "1", "1"));
             Assert.Contains("FTDI Driver not available",
                 Run(System.IO.Path.Combine(OUT, "PerseoCmd.exe"), NewFolder(), config, standin, "-p", "1", "1"));

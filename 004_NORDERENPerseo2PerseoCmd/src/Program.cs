@@ -61,6 +61,8 @@ namespace NORDEREN.Perseo2.PerseoCmd {
                     // Without a third argument the hold time stays 0, so the button is released at
                     // once.
                     if (extra.Count == 3) { sleep = int.Parse(extra[2]); }
+                    // A negative time is no time to hold the button for.
+                    if (sleep < 0) { throw new FormatException(); }
                 } catch {
                     // Output goes to the console of the calling process.
                     AttachConsole(ATTACH_PARENT_PROCESS);
